@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ButtonMy : MonoBehaviour {
+
+	void OnMouseExit()
+	{
+		GetComponent<Renderer>().material.color = Color.white;
+	}
+
+	void OnMouseUpAsButton()
+	{
+		GetComponent<Renderer>().material.color = Color.white;
+
+        MyButtomEvents mbe = FindObjectOfType<MyButtomEvents>();
+        mbe.EventDown(gameObject.name);
+    }
+	void OnMouseDown(){
+		GetComponent<Renderer>().material.color = Color.gray;
+	}
+}

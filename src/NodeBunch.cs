@@ -1,0 +1,4 @@
+using UnityEngine;
+using EasyRoads3Dv3;
+
+public class NodeBunch : MonoBehaviour {}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class OptimizerPeople : MonoBehaviour 
+{
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

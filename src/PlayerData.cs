@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// GameManager uses its own nested PlayerData, not this struct.
+/// </summary>
+[System.Serializable]
+public struct PlayerData
+{
+	public int LevelCurrent;
+	public int LevelEnded;
+	public int LevelMax;
+
+	public int Score;
+	public int GAMEMODE;
+	public int Location;
+
+	public int[] LevelsCurrent;
+	public int[] LevelsEnded;
+	public int[] LevelsMax;
+}

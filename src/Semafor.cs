@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Semafor : MonoBehaviour 
+{
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ShowHideMag : MonoBehaviour {
+
+    public GameObject mag;
+
+    public void Mag(bool b)
+    {
+        mag.SetActive(b);
+    }
+}
