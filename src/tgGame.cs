@@ -189,13 +189,13 @@ public class tgGame : MonoBehaviour {
         {
             BakerlooLineButton.transform.FindChild("Locked").gameObject.SetActive(false);
             BakerlooLineButton.transform.FindChild("ButtonBuy").gameObject.SetActive(false);
-            BakerlooLineButton.GetComponent<Button>().interactable = true;
+            BakerlooLineButton.GetComponent<UnityEngine.UI.Button>().interactable = true;
         }
         if (PlayerPrefs.GetInt("Jubelee") == 1)
         {
             JubeleeLineButton.transform.FindChild("Locked").gameObject.SetActive(false);
             JubeleeLineButton.transform.FindChild("ButtonBuy").gameObject.SetActive(false);
-            JubeleeLineButton.GetComponent<Button>().interactable = true;
+            JubeleeLineButton.GetComponent<UnityEngine.UI.Button>().interactable = true;
         }
         LoadL();
     }
@@ -295,7 +295,7 @@ public class tgGame : MonoBehaviour {
                     PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") - 5000);
                     BakerlooLineButton.transform.FindChild("Locked").gameObject.SetActive(false);
                     BakerlooLineButton.transform.FindChild("ButtonBuy").gameObject.SetActive(false);
-                    BakerlooLineButton.GetComponent<Button>().interactable = true;
+                    BakerlooLineButton.GetComponent<UnityEngine.UI.Button>().interactable = true;
                 }
                 break;
             case 1:
@@ -305,7 +305,7 @@ public class tgGame : MonoBehaviour {
                     PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") - 15000);
                     JubeleeLineButton.transform.FindChild("Locked").gameObject.SetActive(false);
                     JubeleeLineButton.transform.FindChild("ButtonBuy").gameObject.SetActive(false);
-                    JubeleeLineButton.GetComponent<Button>().interactable = true;
+                    JubeleeLineButton.GetComponent<UnityEngine.UI.Button>().interactable = true;
                 }
                 break;
         }

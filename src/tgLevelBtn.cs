@@ -26,7 +26,7 @@ public class tgLevelBtn : MonoBehaviour {
 		if (n == -1) {
             GetComponent<Image>().sprite = imgBtnLocked;
             text.text = string.Empty;
-            GetComponent<Button>().enabled = false;
+            GetComponent<UnityEngine.UI.Button>().enabled = false;
         } else {
             // Иначе (Если "ноль" и выше) - уровень ОТКРЫТ
             GetComponent<Image>().sprite = imgBtn;
