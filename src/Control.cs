@@ -164,6 +164,7 @@ public class Control : MonoBehaviour
 	void FixedUpdate()
 	{
         if (!Butt_stop)
+        {
             if (accelerationT == acceleration)
             {
             }
@@ -172,6 +173,7 @@ public class Control : MonoBehaviour
             }else if (accelerationT > acceleration) {
 			    accelerationT -= accelerationD;			   
             }
+        }
         else
         {
             if (accelerationT == acceleration)

@@ -53,6 +53,7 @@ public class ControlAddon : MonoBehaviour
         if (myUpdate)
         {
             ControlSpeed();
+            ControlStation();
         }
         
     }

@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour
 
 	public void LoadMenu ()
 	{
-		PlayerPrefs.SetInt ("param_level", 0);
+		PlayerPrefs.SetInt ("levels", 0);
 		SavePlayerData ();
 		Time.timeScale = 1;
 		Application.LoadLevel ("menu");
@@ -105,7 +105,7 @@ public class GameManager : MonoBehaviour
 	
 	public void LoadMenulLevel (){
 		// The only difference from LoadMenu is that param_level is stored as 1.
-		PlayerPrefs.SetInt ("param_level", 1);
+		PlayerPrefs.SetInt ("levels", 1);
 		SavePlayerData ();
 		Time.timeScale = 1;
 		Application.LoadLevel ("menu");
@@ -149,12 +149,12 @@ public class GameManager : MonoBehaviour
 	{
 		
 		// Missing keys leave the inspector values in place. LevelMax is never loaded or saved.
-		if (PlayerPrefs.HasKey ("LevelCurrent")) {
-			playerInfo.LevelCurrent = PlayerPrefs.GetInt ("LevelCurrent");
+		if (PlayerPrefs.HasKey ("LevelCurrent" + PlayerPrefs.GetInt ("Location"))) {
+			playerInfo.LevelCurrent = PlayerPrefs.GetInt ("LevelCurrent" + PlayerPrefs.GetInt ("Location"));
 		}
 		
-		if (PlayerPrefs.HasKey ("LevelEnded")) {
-			playerInfo.LevelEnded = PlayerPrefs.GetInt ("LevelEnded");
+		if (PlayerPrefs.HasKey ("LevelEnded" + PlayerPrefs.GetInt ("Location"))) {
+			playerInfo.LevelEnded = PlayerPrefs.GetInt ("LevelEnded" + PlayerPrefs.GetInt ("Location"));
 		}
 		
 		if (PlayerPrefs.HasKey ("Score")) {
@@ -164,8 +164,8 @@ public class GameManager : MonoBehaviour
 	
 	private void SavePlayerData ()
 	{
-		PlayerPrefs.SetInt ("LevelCurrent", playerInfo.LevelCurrent);
-		PlayerPrefs.SetInt ("LevelEnded", playerInfo.LevelEnded);
+		PlayerPrefs.SetInt ("LevelCurrent" + PlayerPrefs.GetInt ("Location"), playerInfo.LevelCurrent);
+		PlayerPrefs.SetInt ("LevelEnded" + PlayerPrefs.GetInt ("Location"), playerInfo.LevelEnded);
 		PlayerPrefs.SetInt ("Score", playerInfo.Score);
 		PlayerPrefs.Save ();
 	}

@@ -149,9 +149,8 @@ public class MenuManager : MonoBehaviour {
 				lvlButtons [i].GetComponent<Image> ().sprite = unlocked; // Изменяем фон
 			} else { // Это пройденный уровень
 				int starsNum = 0;
-				 // The key has a fixed "lvl0_" prefix and no location part: button 0 reads
-				 // "lvl0_1" in every location.
-				 string levelToLoad = "lvl0_" + (i + 1);
+				 // The key is the one GameManager stores: "lvl" plus the level number.
+				 string levelToLoad = "lvl" + (i + 1);
 				if (PlayerPrefs.HasKey (levelToLoad)) {// проверяем наличие информации об уровне в PlayerPrefs
 					starsNum = PlayerPrefs.GetInt (levelToLoad);
 				}

@@ -12,7 +12,7 @@ public class MyButtomEvents : MonoBehaviour {
 	void Start () 
 	{
 		Screen.sleepTimeout = -1;
-		scoreadd=PlayerPrefs.GetInt ("score",0);
+		scoreadd=PlayerPrefs.GetInt ("Score",0);
 		Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 		lC = Object.FindObjectOfType<LevelContainer> ();
 		tr = Object.FindObjectOfType<TrainSelect> ();
@@ -20,10 +20,10 @@ public class MyButtomEvents : MonoBehaviour {
 	public void buyUP(int i)
 	{
 		int cost=(int)tr.cost[i];
-		if (PlayerPrefs.GetInt ("score", 0) >= cost) {
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - cost); 
+		if (PlayerPrefs.GetInt ("Score", 0) >= cost) {
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - cost); 
 			PlayerPrefs.SetFloat("Svalue"+Global.TrainSelect+i,tr.sliders[i].value);
-			scoreadd = PlayerPrefs.GetInt ("score", 0);
+			scoreadd = PlayerPrefs.GetInt ("Score", 0);
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 			tr.buybutton[i].SetActive(false);
 		}
@@ -62,10 +62,10 @@ public class MyButtomEvents : MonoBehaviour {
 			{
 				case 0:
 				case 1:
-					if(PlayerPrefs.GetInt ("score",0)>=1000)
+					if(PlayerPrefs.GetInt ("Score",0)>=1000)
 					{
-						PlayerPrefs.SetInt("score", PlayerPrefs.GetInt ("score", 0) - 1000); 
-						scoreadd = PlayerPrefs.GetInt ("score", 0);
+						PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt ("Score", 0) - 1000); 
+						scoreadd = PlayerPrefs.GetInt ("Score", 0);
 						Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 						PlayerPrefs.SetInt("store"+Global.TrainSelect,1);
 						TrainSelect tr = Object.FindObjectOfType<TrainSelect>();
@@ -74,10 +74,10 @@ public class MyButtomEvents : MonoBehaviour {
 					break;
 				
 				case 2:
-					if(PlayerPrefs.GetInt ("score",0)>=1000)
+					if(PlayerPrefs.GetInt ("Score",0)>=1000)
 					{
-						PlayerPrefs.SetInt("score", PlayerPrefs.GetInt ("score", 0) - 1000); 
-						scoreadd = PlayerPrefs.GetInt ("score", 0);
+						PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt ("Score", 0) - 1000); 
+						scoreadd = PlayerPrefs.GetInt ("Score", 0);
 						Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 						PlayerPrefs.SetInt("store"+Global.TrainSelect,1);
 						TrainSelect tr = Object.FindObjectOfType<TrainSelect>();
@@ -86,10 +86,10 @@ public class MyButtomEvents : MonoBehaviour {
 					break;
 					
 				case 3:
-					if(PlayerPrefs.GetInt ("score",0)>=1000)
+					if(PlayerPrefs.GetInt ("Score",0)>=1000)
 					{
-						PlayerPrefs.SetInt("score", PlayerPrefs.GetInt ("score", 0) - 1000); 
-						scoreadd = PlayerPrefs.GetInt ("score", 0);
+						PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt ("Score", 0) - 1000); 
+						scoreadd = PlayerPrefs.GetInt ("Score", 0);
 						Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 						PlayerPrefs.SetInt("store"+Global.TrainSelect,1);
 						TrainSelect tr = Object.FindObjectOfType<TrainSelect>();
@@ -101,112 +101,112 @@ public class MyButtomEvents : MonoBehaviour {
 		if (nameIn == "BUYs1")
 		{
 			int cost=(int)tr.cost[0];
-			if (PlayerPrefs.GetInt ("score", 0) >= cost) {
-				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - cost); 
+			if (PlayerPrefs.GetInt ("Score", 0) >= cost) {
+				PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - cost); 
 				PlayerPrefs.SetFloat("Svalue"+Global.TrainSelect+0,tr.sliders[0].value);
-				scoreadd = PlayerPrefs.GetInt ("score", 0);
+				scoreadd = PlayerPrefs.GetInt ("Score", 0);
 				Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 			}
 		}
 		if (nameIn == "BUYs2")
 		{
 			int cost=(int)tr.cost[1];
-			if (PlayerPrefs.GetInt ("score", 0) >= cost) {
-				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - cost); 
+			if (PlayerPrefs.GetInt ("Score", 0) >= cost) {
+				PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - cost); 
 				PlayerPrefs.SetFloat("Svalue"+Global.TrainSelect+1,tr.sliders[1].value);
-				scoreadd = PlayerPrefs.GetInt ("score", 0);
+				scoreadd = PlayerPrefs.GetInt ("Score", 0);
 				Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 			}
 		}
 		if (nameIn == "BUYs3")
 		{
 			int cost=(int)tr.cost[2];
-			if (PlayerPrefs.GetInt ("score", 0) >= cost) {
-				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - cost); 
+			if (PlayerPrefs.GetInt ("Score", 0) >= cost) {
+				PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - cost); 
 				PlayerPrefs.SetFloat("Svalue"+Global.TrainSelect+2,tr.sliders[2].value);
-				scoreadd = PlayerPrefs.GetInt ("score", 0);
+				scoreadd = PlayerPrefs.GetInt ("Score", 0);
 				Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 			}
 		}
 		
-		if (nameIn == "buy1" && PlayerPrefs.GetInt ("score", 0) >= 2000)
+		if (nameIn == "buy1" && PlayerPrefs.GetInt ("Score", 0) >= 2000)
 		{
 			PlayerPrefs.SetInt ("LS", 1);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 2000); 
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 2000); 
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 			lC.StartC ();
 		}
-		if (nameIn == "buy2" && PlayerPrefs.GetInt ("score", 0) >= 3000) 
+		if (nameIn == "buy2" && PlayerPrefs.GetInt ("Score", 0) >= 3000) 
 		{
 			PlayerPrefs.SetInt ("LS", 2);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 3000); 
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 3000); 
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 			lC.StartC ();
 		}
-		if (nameIn == "buy3" && PlayerPrefs.GetInt ("score", 0) >= 4000) 
+		if (nameIn == "buy3" && PlayerPrefs.GetInt ("Score", 0) >= 4000) 
 		{
 			PlayerPrefs.SetInt ("LS", 3);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 4000); 
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 4000); 
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 			lC.StartC ();
 		}
-		if (nameIn == "buy4" && PlayerPrefs.GetInt ("score", 0) >= 5000) 
+		if (nameIn == "buy4" && PlayerPrefs.GetInt ("Score", 0) >= 5000) 
 		{
 			PlayerPrefs.SetInt ("LS", 4);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 5000);
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 5000);
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 			lC.StartC ();
 		}
-		if (nameIn == "buy5" && PlayerPrefs.GetInt ("score", 0) >= 6000) 
+		if (nameIn == "buy5" && PlayerPrefs.GetInt ("Score", 0) >= 6000) 
 		{
 			PlayerPrefs.SetInt ("LS", 5);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 6000); 
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 6000); 
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 			lC.StartC ();
 		}
-		if (nameIn == "buy6" && PlayerPrefs.GetInt ("score", 0) >= 7000)
+		if (nameIn == "buy6" && PlayerPrefs.GetInt ("Score", 0) >= 7000)
 		{
 			PlayerPrefs.SetInt ("LS", 6);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 7000); 
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 7000); 
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			lC.StartC ();
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 		}
-		if (nameIn == "buy7" && PlayerPrefs.GetInt ("score", 0) >= 8000) 
+		if (nameIn == "buy7" && PlayerPrefs.GetInt ("Score", 0) >= 8000) 
 		{
 			PlayerPrefs.SetInt ("LS", 7);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 8000); 
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 8000); 
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			lC.StartC ();
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 		}
 		
-		if (nameIn == "buy8" && PlayerPrefs.GetInt ("score", 0) >= 8000) 
+		if (nameIn == "buy8" && PlayerPrefs.GetInt ("Score", 0) >= 8000) 
 		{
 			PlayerPrefs.SetInt ("LS", 8);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 8000); 
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 8000); 
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			lC.StartC ();
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 		}		
-		if (nameIn == "buy9" && PlayerPrefs.GetInt ("score", 0) >= 8000) 
+		if (nameIn == "buy9" && PlayerPrefs.GetInt ("Score", 0) >= 8000) 
 		{
 			PlayerPrefs.SetInt ("LS", 9);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 8000); 
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 8000); 
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			lC.StartC ();
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 		}		
-		if (nameIn == "buy10" && PlayerPrefs.GetInt ("score", 0) >= 8000) 
+		if (nameIn == "buy10" && PlayerPrefs.GetInt ("Score", 0) >= 8000) 
 		{
 			PlayerPrefs.SetInt ("LS", 10);
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score", 0) - 8000); 
-			scoreadd=PlayerPrefs.GetInt ("score",0);
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - 8000); 
+			scoreadd=PlayerPrefs.GetInt ("Score",0);
 			lC.StartC ();
 			Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 		}

@@ -18,7 +18,7 @@ public class PeopleSpawn : MonoBehaviour
 	{
 		for(int i=0;i<peopleScr.Length;i++)
 		{
-			
+			peopleScr[i].gameObject.SetActive(true);
 		}
 	}
 

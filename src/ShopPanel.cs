@@ -11,7 +11,7 @@ public class ShopPanel : MonoBehaviour {
 
 	void Awake()
     {
-        GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt("score");
+        GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt("Score");
 	if(type == 1)
         {
             ind = PlayerPrefs.GetInt("TrainEngine");
@@ -25,35 +25,35 @@ public class ShopPanel : MonoBehaviour {
     {
         if(type == 1)
         {
-            if(ind < 100 && PlayerPrefs.GetInt("score") >= 100)
+            if(ind < 100 && PlayerPrefs.GetInt("Score") >= 100)
             {
-                PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score") - 100);
+                PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") - 100);
                 ind += 10;
                 if(ind>100)
                 {
                     ind = 100;
                 }
                 PlayerPrefs.SetInt("TrainEngine", ind);
-		 GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt("score");
+		 GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt("Score");
             }
         }
         else if(type == 2)
         {
-            if (ind < 100 && PlayerPrefs.GetInt("score") >= 200)
+            if (ind < 100 && PlayerPrefs.GetInt("Score") >= 200)
             {
-                PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score") - 200);
+                PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") - 200);
                 ind += 10;
                 if (ind > 100)
                 {
                     ind = 100;
                 }
                 PlayerPrefs.SetInt("TrainBrakes", ind);
-                GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt("score");
+                GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt("Score");
             }
         }
     }
 	void Update () {
-        if (ind >= 100 || PlayerPrefs.GetInt("score") < (type == 2 ? 200 : 100))
+        if (ind >= 100 || PlayerPrefs.GetInt("Score") < (type == 2 ? 200 : 100))
         {
             btnBuy.GetComponent<Image>().color = new Color(1, 1, 1, 0.333f);
         }

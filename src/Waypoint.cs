@@ -32,7 +32,7 @@ public class Waypoint : MonoBehaviour {
 		}
 	}
 	
-	private void AwakeC()
+	private void Awake()
 	{
 		// The waypoint's mesh is hidden while the scene runs.
 		gameObject.GetComponent<Renderer>().enabled = false;

@@ -514,8 +514,6 @@ public class tgGame : MonoBehaviour {
         // пишем в консоль количество звёзд
         Debug.Log("Stars"+stars);
 
-		// Записываем текущие очки
-		PlayerPrefs.SetInt ("scores", PlayerPrefs.GetInt ("scores") + scoresOnCurrentLevel);
 		// Включаем окно победы
 		popupWin.SetActive (true);
 
@@ -561,8 +559,6 @@ public class tgGame : MonoBehaviour {
 		// Локальная переменная для получения очков за уровень
 		int n = 0;
 			
-		// Записываем текущие очки
-        PlayerPrefs.SetInt ("scores", PlayerPrefs.GetInt ("scores") + scoresOnCurrentLevel);
             // Включаем окно победы
             popupWin.SetActive (true);
 
