@@ -222,7 +222,7 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
-            GameObject copy = CopyTree(source, map);
+            GameObject copy = CopyTree(source, null, map);
             copy.name = source.name + "(Clone)";
             foreach (var pair in map.ToList())
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
@@ -232,9 +232,10 @@ namespace UnityEngine
             return map[original];
         }
 
-        static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
+        static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(source.name) { tag = source.tag };
+            copy.transform.parent = parent;
             copy.SetActiveQuietly(source.activeSelf);
             map[source] = copy;
             Transform from = source.transform, to = copy.transform;
@@ -246,7 +247,7 @@ namespace UnityEngine
                 copy.Attach(made);
                 map[c] = made;
             }
-            foreach (Transform child in from) CopyTree(child.gameObject, map).transform.parent = to;
+            foreach (Transform child in from) CopyTree(child.gameObject, to, map);
             return copy;
         }
 

@@ -54,21 +54,19 @@ namespace UnityEngine
 
         static List<Collider> Colliders() => Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
 
-        static bool Overlap(Collider a, Collider b)
-        {
-            var (amin, amax) = a.Bounds();
-            var (bmin, bmax) = b.Bounds();
-            return amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y && amin.z <= bmax.z && bmin.z <= amax.z;
-        }
-
         /// <summary>After each fixed step: OnTriggerEnter or OnCollisionEnter for the boxes that began to overlap.</summary>
         internal static void Step()
         {
-            List<Collider> all = Colliders();
+            var boxes = Colliders().Select(c => (c, box: c.Bounds())).OrderBy(b => b.box.min.z).ToList();
             var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < all.Count; i++)
-                for (int j = i + 1; j < all.Count; j++)
-                    if (all[i].gameObject != all[j].gameObject && Overlap(all[i], all[j])) now.Add((all[i], all[j]));
+            for (int i = 0; i < boxes.Count; i++)
+                for (int j = i + 1; j < boxes.Count && boxes[j].box.min.z <= boxes[i].box.max.z; j++)
+                {
+                    var (a, amin, amax) = (boxes[i].c, boxes[i].box.min, boxes[i].box.max);
+                    var (b, bmin, bmax) = (boxes[j].c, boxes[j].box.min, boxes[j].box.max);
+                    if (a.gameObject != b.gameObject && amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y)
+                        now.Add(a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a));
+                }
             foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToList())
             {
                 if (!a || !b || !a.gameObject.live || !b.gameObject.live) continue;
