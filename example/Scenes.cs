@@ -228,6 +228,7 @@ public static class Scenes
         Train train = trainObject.AddComponent<Train>();
         trainCar engine = Car("PLAYER", train, null, 0);
         engine.engine = engine.MainEngine = true;
+        engine.tag = "Player";
         trainCar car = Car("car1", train, engine, 1);
         trainCar end = Car("end", train, car, 2);
         end.end = true;

@@ -270,8 +270,8 @@ public class tgGame : MonoBehaviour {
     {
         // Скорость игры ставшится на 1 - нормальная скорость
         Time.timeScale = 1;
-        btnShopOnOff(true);
-        btnMainMenuOnOff(false);
+        btnShopOnOff(false);
+        btnMainMenuOnOff(true);
     }
 
     public void LocationBack()
