@@ -60,7 +60,8 @@ public static class Program
         }
         Collider collider = target?.GetComponent<Collider>();
         Vector3 point = collider == null ? Vector3.zero : collider.transform.position + new Vector3(0, dy, 0);
-        Camera camera = UnityEngine.Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && OnScreen(c.WorldToScreenPoint(point))
+        // GUI cameras are orthographic: they come first, as they draw over the scene.
+        Camera camera = UnityEngine.Object.FindObjectsOfType<Camera>().OrderBy(c => !c.orthographic).FirstOrDefault(c => c.enabled && OnScreen(c.WorldToScreenPoint(point))
             && Physics.Raycast(c.ScreenPointToRay(c.WorldToScreenPoint(point)), out RaycastHit hit) && hit.collider == collider);
         if (camera == null)
         {

@@ -61,7 +61,8 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            scene.Clear(); destroyQueue.Clear(); resources.Clear(); builders.Clear(); keys.Clear();
+            foreach (GameObject g in scene.ToList()) Remove(g);
+            destroyQueue.Clear(); resources.Clear(); builders.Clear(); keys.Clear();
             pendingLevel = null; quit = false; mouseHeld = mouseWasHeld = false; mousePosition = Vector3.zero;
             fixedSteps = 0; Input.hover = Input.pressed = null; Physics.touching.Clear();
             Time.Reset(); Random.rng = new System.Random(1); PlayerPrefs.prefs.Clear();
