@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: the player loop (lifecycle messages, frames, coroutines, scene loads,
 // Instantiate and Destroy). Host's public members are the few that Unity lacks, for the example and tests.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

@@ -31,7 +31,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public struct Ray
@@ -43,7 +42,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
         public Transform transform => collider?.transform;
     }
@@ -109,7 +107,7 @@ namespace UnityEngine
                 }
                 if (miss || near > best) continue;
                 best = near;
-                hit = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+                hit = new RaycastHit { collider = c, point = origin + d * near };
             }
             return hit.collider != null;
         }
