@@ -32,11 +32,8 @@ public class GameTests : GameTest
 
     static GameObject Trigger(string name, float z, string tag = "Untagged")
     {
-        var g = new GameObject(name) { tag = tag };
-        g.transform.position = new Vector3(0, 0, z);
-        BoxCollider box = g.AddComponent<BoxCollider>();
-        box.size = new Vector3(10, 4, 1);
-        box.isTrigger = true;
+        GameObject g = Make(name, 0, 0, z, tag);
+        Box(g, true).size = new Vector3(10, 4, 1);
         return g;
     }
 

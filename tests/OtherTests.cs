@@ -5,20 +5,6 @@ using Xunit;
 
 public class OtherTests : GameTest
 {
-    static GameObject Make(string name, float x = 0, float y = 0, float z = 0, string tag = "Untagged")
-    {
-        var g = new GameObject(name) { tag = tag };
-        g.transform.position = new Vector3(x, y, z);
-        return g;
-    }
-
-    static BoxCollider Box(GameObject g, bool trigger = false)
-    {
-        BoxCollider box = g.AddComponent<BoxCollider>();
-        box.isTrigger = trigger;
-        return box;
-    }
-
     static Camera Camera(string name, string tag = "Untagged")
     {
         Camera camera = Make(name, 0, 0, -10, tag).AddComponent<Camera>();

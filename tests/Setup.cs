@@ -22,4 +22,18 @@ public abstract class GameTest
     protected static void Do(string command) => Program.Run(command.Split(' '));
 
     protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    protected static GameObject Make(string name, float x = 0, float y = 0, float z = 0, string tag = "Untagged")
+    {
+        var g = new GameObject(name) { tag = tag };
+        g.transform.position = new Vector3(x, y, z);
+        return g;
+    }
+
+    protected static BoxCollider Box(GameObject g, bool trigger = false)
+    {
+        BoxCollider box = g.AddComponent<BoxCollider>();
+        box.isTrigger = trigger;
+        return box;
+    }
 }

@@ -101,7 +101,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours() =>
             scene.ToList().Where(g => g.live).SelectMany(g => g.components.OfType<MonoBehaviour>().ToList())
-                .Where(b => b.enabled && b.gameObject.live && !b.destroyed);
+                .Where(b => b.enabled && !b.destroyed);
 
         static void StartPass()
         {
