@@ -59,7 +59,6 @@ public class treeopt : MonoBehaviour {
             { i = 1000;
 
 
-                x = 0;
             }
             else
         if (gos[x + i] != null)

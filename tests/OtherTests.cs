@@ -348,10 +348,11 @@ public class OtherTests : GameTest
         Optimizer optimizer = null;
         treeopt trees = null;
         Renderer near = null, far = null, hidden = null;
-        GameObject lod = null;
+        GameObject lod = null, player = null;
+        var row = new GameObject[60];
         Host.Build(() =>
         {
-            GameObject player = Make("PLAYER");
+            player = Make("PLAYER");
             Camera("Camera", "MainCamera");
             optimizer = Make("Optimizer").AddComponent<Optimizer>();
             optimizer.gtag = "Lod";
@@ -359,7 +360,7 @@ public class OtherTests : GameTest
             optimizer.on = true;
             Make("NearLod", 10, 0, 0, "Lod");
             lod = Make("FarLod", 100, 0, 0, "Lod");
-            for (int i = 0; i < 30; i++) Make("Tree" + i, i * 10, 0, 0, "TREE");
+            for (int i = 0; i < row.Length; i++) row[i] = Make("Tree" + i, i * 10, 0, 0, "TREE");
             trees = Make("Trees").AddComponent<treeopt>();
             trees.player = player;
             trees.dist = 100;
@@ -372,7 +373,7 @@ public class OtherTests : GameTest
         });
         Do("wait 1");
         Assert.False(lod.activeSelf);
-        GameObject[] left = Enumerable.Range(0, 30).Select(i => GameObject.Find("Tree" + i)).Where(t => t != null).ToArray();
+        GameObject[] left = row.Where(t => t != null && t.activeSelf).ToArray();
         Assert.InRange(left.Length, 1, 20);
         Assert.All(left, t => Assert.True(t.transform.position.x < 100));
         Assert.False(hidden.enabled);
@@ -382,6 +383,11 @@ public class OtherTests : GameTest
         Do("wait 2");
         Assert.True(lod.activeSelf);
         Assert.Null(GameObject.Find("NearLod"));
+        // Every tree comes round again, the first ten too.
+        player.transform.position = new Vector3(-200, 0, 0);
+        Do("wait 5");
+        Assert.True(row.Count(t => t != null) > 11);
+        Assert.DoesNotContain(row, t => t != null && t.activeSelf);
     }
 
     [Fact]
