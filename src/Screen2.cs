@@ -31,6 +31,15 @@ public class Screen2 : MonoBehaviour {
 				Application.OpenURL("https://www.google.ru/?gws_rd=ssl");
 			}
 		}
+		for(int n=1;n<=6;n++){
+			if(UI.button=="mission"+n && UI.butt==1){
+				GetComponent<AudioSource>().PlayOneShot(Butt);
+				UI.button=null;
+				UI.butt=0;
+				mission=n;
+				screenFader.fadeState=ScreenFader.FadeState.In;
+			}
+		}
 
 		// Missions 1 to 6 map to Game1 to Game6; any other nonzero value loads nothing.
 		if(screenFader.fadeState==ScreenFader.FadeState.InEnd && mission!=0) {

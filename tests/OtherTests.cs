@@ -49,12 +49,12 @@ public class OtherTests : GameTest
     [Fact]
     public void Screen2LoadsTheMissionsGameAndScreen3GoesBackOrOn()
     {
-        Screen2.mission = 1;
-        Screen2 screen2 = OldMenu<Screen2>("Screen2", "MoreGames");
-        Do("wait 1");
-        screen2.screenFader.fadeState = ScreenFader.FadeState.InEnd;
-        Do("wait 1");
-        Assert.Equal("Game1", Application.loadedLevelName);
+        Screen2 screen2 = OldMenu<Screen2>("Screen2", "MoreGames", "mission3");
+        Do("tap mission3");
+        Assert.Equal(3, Screen2.mission);
+        Assert.Equal(ScreenFader.FadeState.In, screen2.screenFader.fadeState);
+        Do("wait 30");
+        Assert.Equal("Game3", Application.loadedLevelName);
 
         Screen2.mission = 2;
         Screen3 screen3 = OldMenu<Screen3>("Screen3", "back_bt", "ok_bt");
