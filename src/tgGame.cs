@@ -715,6 +715,9 @@ public class tgGame : MonoBehaviour {
 
 		// Пробуждение
 		void Awake () {
+		// Обработка при загрузке сцены
+		PlayerLoadPrefs();
+
 		// Если загружен уровень MainMenu, то выполняем
 		if (Application.loadedLevelName == strSceneMainMenu) {
                 Debug.Log("SNDVOL=" + AudioListener.volume);
@@ -726,9 +729,6 @@ public class tgGame : MonoBehaviour {
 
 		// Очки для игры обнуляются
 		scoresOnCurrentLevel = 0;
-
-		// Обработка при загрузке сцены
-		PlayerLoadPrefs();
 
         // Отключаем сон
         Screen.sleepTimeout = SleepTimeout.NeverSleep;

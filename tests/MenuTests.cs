@@ -49,7 +49,6 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("levelStars2", -1);
         PlayerPrefs.SetInt("Bakerloo", 1);
         PlayerPrefs.SetInt("sound", 0);
-        AudioListener.volume = 0;
         tgGame game = Menu();
         Assert.Equal(0, PlayerPrefs.GetInt("levelStars2"));
         Assert.Equal(-1, PlayerPrefs.GetInt("levelStars3"));
