@@ -44,11 +44,11 @@ public class GBNHZshowReward : MonoBehaviour {
             if (adState.Equals("hide"))
             {
                 PauseOff();
-                // rewardType 0 adds 500 to the menu score and saves it in PlayerPrefs "Score". 2
+                // rewardType 0 adds 500 to the stored PlayerPrefs "Score" and shows it. 2
                 // adds 500 through Control. Other values give no reward.
                 if (rewardType == 0)
                 { // 0 - кампания на старте
-                    TrainSelect.Instance.scoreadd += 500;
+                    TrainSelect.Instance.scoreadd = PlayerPrefs.GetInt("Score", 0) + 500;
                     PlayerPrefs.SetInt("Score", TrainSelect.Instance.scoreadd);
                     TrainSelect.Instance.Score.text = TrainSelect.Instance.scoreadd.ToString();
 

@@ -288,16 +288,18 @@ public class MenuTests : GameTest
     public void RewardVideoAddsScoreAndFreesTheButton()
     {
         Menu();
+        // Spent since the shop read it, as LocationBuy does.
+        PlayerPrefs.SetInt("Score", 200);
         Do("tap Start");
         Do("tap GBNHZbtnReward");
         Assert.False(Get<UiButton>("GBNHZbtnReward").interactable);
         Do("wait 100");
-        Assert.Equal(500, PlayerPrefs.GetInt("Score"));
-        Assert.Equal("500", Get<Text>("Score").text);
+        Assert.Equal(700, PlayerPrefs.GetInt("Score"));
+        Assert.Equal("700", Get<Text>("Score").text);
         Assert.True(Get<UiButton>("GBNHZbtnReward").interactable);
         Assert.Null(Find("GBNHZshowReward(Clone)"));
         Get<TrainSelect>("TrainSelect").GetGoldFromVideo();
-        Assert.Equal(1000, PlayerPrefs.GetInt("Score"));
+        Assert.Equal(1200, PlayerPrefs.GetInt("Score"));
     }
 
     [Fact]
