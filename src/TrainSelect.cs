@@ -67,6 +67,7 @@ public class TrainSelect : MonoBehaviour
 		scoreadd = PlayerPrefs.GetInt("Score", 0);
 		
         PlayerPrefs.SetInt("Train", 0);
+        Global.TrainSelect = 0;
 		Score.text = scoreadd.ToString();
 		
 		TrainsFirstWagon[indexTrain].SetActive(true);

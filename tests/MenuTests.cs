@@ -237,6 +237,11 @@ public class MenuTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("store6"));
         Do("tap Prev");
         Assert.Equal(5, PlayerPrefs.GetInt("Train"));
+        // A second visit shows the owned RU-2 again.
+        Menu();
+        Do("tap Start");
+        Assert.NotNull(Find("Play"));
+        Assert.Null(Find("Buy"));
     }
 
     [Fact]
