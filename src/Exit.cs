@@ -28,7 +28,6 @@ public class Exit : MonoBehaviour {
 	    Debug.Log("Show");
             Control.Instance.openDoor.GetComponent<Renderer>().enabled = true;
 	    Control.Instance.GbnhZshow.Show();
-	    Control.CloseDoor();
         }
     }   
 }

@@ -127,6 +127,19 @@ public class GameTests : GameTest
     }
 
     [Fact]
+    public void LeavingAStationClosesTheDoors()
+    {
+        Control control = Game(score: 5000);
+        StopAtStation();
+        Do("tap open_door");
+        DriveUntil(() => !Control.Stantion);
+        Do("wait 1");
+        Assert.False(control.doorb);
+        Assert.All(control.traindoor, door => Assert.Equal("closedoor", door.state));
+        Assert.Equal(control.sprite_close, control.openDoor.GetComponent<SpriteRenderer>().sprite);
+    }
+
+    [Fact]
     public void OpeningTheDoorsWhileMovingCostsOnce()
     {
         Control control = Game(score: 5000);
