@@ -277,7 +277,9 @@ public class OtherTests : GameTest
         Host.Build(() =>
         {
             light = new GameObject("Light").AddComponent<Light>().gameObject.AddComponent<TrafficLight>();
-            waypoint = Make("Waypoint").AddComponent<Waypoint>();
+            GameObject node = Make("Waypoint", 0, 0, 0, "Node");
+            Box(node);
+            waypoint = node.AddComponent<Waypoint>();
             waypoint.gameObject.AddComponent<Renderer>();
             waypoint.possibleNodes = new GameObject[4];
             waypoint.trafficNode = true;

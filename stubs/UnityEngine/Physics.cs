@@ -85,7 +85,7 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray.origin, ray.direction, out hit, float.MaxValue);
 
-        /// <summary>The nearest box the ray meets within maxDistance.</summary>
+        /// <summary>The nearest box the ray meets within maxDistance. A box that holds the origin is not met.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
         {
             hit = new RaycastHit();
@@ -94,6 +94,7 @@ namespace UnityEngine
             foreach (Collider c in Colliders())
             {
                 var (min, max) = c.Bounds();
+                if (Enumerable.Range(0, 3).All(a => Axis(min, a) <= Axis(origin, a) && Axis(origin, a) <= Axis(max, a))) continue;
                 float near = 0, far = float.MaxValue;
                 bool miss = false;
                 for (int axis = 0; axis < 3 && !miss; axis++)
