@@ -195,7 +195,8 @@ public static class Scenes
         car.target = target == null ? g : target.gameObject;
         car.indexer = indexer;
         car.bonustranform = Make("Ahead", g.transform, 0, 0, 5);
-        car.TrainObj = Make(name + "Model");
+        // trainCar moves the engine's model; the other cars carry their own.
+        car.TrainObj = target == null ? Make(name + "Model") : g;
         car.trains = Models("Model", car.TrainObj.transform, 7);
         car.audiobrakes = g.AddComponent<AudioSource>();
         car.audiost = g.AddComponent<AudioSource>();

@@ -88,6 +88,7 @@ public class GameTests : GameTest
         Assert.Equal(1.5f, control.acceleration, 3);
         Do("wait 400");
         Assert.True(Engine.transform.position.z > 90);
+        Assert.Equal(GameObject.Find("end").transform.position, GameObject.Find("end").GetComponent<trainCar>().trains[0].transform.position);
         Assert.True(Train.Instance.speed > 20);
         Assert.Equal(Train.Instance.speed + "km/h", Get<TextMesh>("Pointer").text);
         Assert.True(control.cam.fieldOfView > 60);
