@@ -168,9 +168,11 @@ public class MenuTests : GameTest
         game.scoresOnCurrentLevel = 300;
         game.Win();
         Assert.Equal(3, PlayerPrefs.GetInt("levelStars1"));
-        game.scoresOnCurrentLevel = 0;
+        Assert.Equal(550, PlayerPrefs.GetInt("scores"));
+        game.scoresOnCurrentLevel = 40;
         game.WinWithStars(7);
         Assert.Equal(3, PlayerPrefs.GetInt("levelStars1"));
+        Assert.Equal(590, PlayerPrefs.GetInt("scores"));
         game.WinWithStars(-2);
         Assert.Equal(1, PlayerPrefs.GetInt("levelStars1"));
         Do("tap NextLevel");

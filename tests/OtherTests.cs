@@ -61,10 +61,11 @@ public class OtherTests : GameTest
         Host.Build(() => Make("Music_play"));
         Do("wait 1");
         Assert.Null(GameObject.Find("Music_play"));
+        Assert.False(screen3.screenFader.text.activeSelf);
         Do("tap ok_bt");
         Assert.True(screen3.screenFader.textOn);
         Do("wait 5");
-        Assert.True(GameObject.Find("FaderText").activeSelf);
+        Assert.True(screen3.screenFader.text.activeSelf);
         Do("wait 30");
         Assert.Equal("Game", Application.loadedLevelName);
     }
@@ -122,17 +123,6 @@ public class OtherTests : GameTest
     }
 
     [Fact]
-    public void ClickingLevel1LoadsGame1()
-    {
-        Menu3(0);
-        Global.reverse = true;
-        Do("tap Level1");
-        Assert.Equal("Game1", Application.loadedLevelName);
-        Assert.False(Global.reverse);
-        Assert.Equal(1, Global.currentLVL);
-    }
-
-    [Fact]
     public void LevelsOpenWhenBoughtWithScore()
     {
         LevelContainer levels = Menu3(2500);
@@ -155,6 +145,7 @@ public class OtherTests : GameTest
         Do("tap Level2");
         Assert.Equal("Game1", Application.loadedLevelName);
         Assert.False(Global.reverse);
+        Assert.Equal(2, Global.currentLVL);
     }
 
     [Fact]
