@@ -104,7 +104,7 @@ public class GameManager : MonoBehaviour
 	}
 	
 	public void LoadMenulLevel (){
-		// The only difference from LoadMenu is that param_level is stored as 1.
+		// The only difference from LoadMenu is that "levels" is stored as 1.
 		PlayerPrefs.SetInt ("levels", 1);
 		SavePlayerData ();
 		Time.timeScale = 1;
