@@ -252,7 +252,7 @@ public class OtherTests : GameTest
         Do("tap Ground");
         Assert.Equal(2, gui.y);
         Assert.NotNull(GameObject.Find("Car(Clone)"));
-        Host.mousePosition = new Vector3(Screen.width / 128 + 10, Screen.height - 15);
+        Host.mousePosition = new Vector3(Screen.width / 128 + 10, Screen.height - 15, 0);
         Host.mouseHeld = true;
         Do("wait 1");
         Host.mouseHeld = false;

@@ -74,7 +74,7 @@ namespace UnityEngine
     }
 
     public enum KeyCode { Alpha0, Alpha1, Alpha2, Alpha3, U }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Ended, Canceled }
     public struct Touch
     {
         public Vector2 position;
