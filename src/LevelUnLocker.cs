@@ -7,8 +7,8 @@ public class LevelUnLocker : MonoBehaviour {
 	int timer;
 	bool startTimer;
 	/// <summary>
-	/// Stores a progress index for the finished scene in "LS". Reverse runs get their own index, so
-	/// Game4 reversed stores 8. Other scene names keep the stored value.
+	/// Raises "LS" to the progress index of the finished scene; a lower index keeps the stored one.
+	/// Reverse runs get their own index, so Game4 reversed stores 8. Other scene names keep the stored value.
 	/// </summary>
 	public void LevelUnLock(){
 		string s = Application.loadedLevelName;
@@ -36,7 +36,7 @@ public class LevelUnLocker : MonoBehaviour {
 		}
 
 
-		PlayerPrefs.SetInt ("LS",lS);
+		PlayerPrefs.SetInt ("LS",Mathf.Max(lS, PlayerPrefs.GetInt ("LS")));
 		startTimer=true;
 	}
 	IEnumerator NextLevel()

@@ -158,6 +158,9 @@ public class OtherTests : GameTest
         Host.Build(() => unlocker = new GameObject("Unlocker").AddComponent<LevelUnLocker>());
         unlocker.LevelUnLock();
         Assert.Equal(5, PlayerPrefs.GetInt("LS"));
+        Global.reverse = false;
+        unlocker.LevelUnLock();
+        Assert.Equal(5, PlayerPrefs.GetInt("LS"));
         Do("wait 119");
         Assert.Equal("Game2", Application.loadedLevelName);
         Do("wait 1");
