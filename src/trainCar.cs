@@ -18,7 +18,7 @@ public class trainCar : MonoBehaviour
     public AudioSource audiost;
     int timesnd= 0;
     bool sndbrk = false;
-    bool playsndst = false;
+    bool playsndst = true;
     public float enginepower;
     public float acceleration;
     public float capacity;

@@ -90,6 +90,7 @@ public class GameTests : GameTest
         Assert.True(Engine.transform.position.z > 90);
         Assert.Equal(GameObject.Find("end").transform.position, GameObject.Find("end").GetComponent<trainCar>().trains[0].transform.position);
         Assert.True(Train.Instance.speed > 20);
+        Assert.True(Engine.audiost.isPlaying);
         Assert.Equal(Train.Instance.speed + "km/h", Get<TextMesh>("Pointer").text);
         Assert.True(control.cam.fieldOfView > 60);
         float eased = control.accelerationT;
@@ -98,6 +99,7 @@ public class GameTests : GameTest
         Assert.Equal(eased - 50 * 2 * control.accelerationD, control.accelerationT, 1);
         Do("hold stop_btn 1500");
         Assert.Equal(0, Train.Instance.speed);
+        Assert.True(Engine.audiobrakes.isPlaying);
         float z = Engine.transform.position.z;
         Do("wait 50");
         Assert.Equal(z, Engine.transform.position.z);
