@@ -45,10 +45,10 @@ public class treeopt : MonoBehaviour {
 
     void Update()
     {
-        // The tree list is fetched again only when it exceeds 1000 entries.
+        // Past 1000 entries the list drops its removed trees; trees switched off stay in it.
         if (gos.Length>1000)
         {
-            gos = GameObject.FindGameObjectsWithTag("TREE");
+            gos = System.Array.FindAll(gos, tree => tree != null);
             Debug.Log(gos.Length);
         }
         // Checks 11 trees per frame but advances by 10, so consecutive windows share one tree.

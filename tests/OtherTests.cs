@@ -345,7 +345,7 @@ public class OtherTests : GameTest
         treeopt trees = null;
         Renderer near = null, far = null, hidden = null;
         GameObject lod = null, player = null;
-        var row = new GameObject[60];
+        var row = new GameObject[1001];
         Host.Build(() =>
         {
             player = Make("PLAYER");
@@ -381,9 +381,15 @@ public class OtherTests : GameTest
         Assert.Null(GameObject.Find("NearLod"));
         // Every tree comes round again, the first ten too.
         player.transform.position = new Vector3(-200, 0, 0);
-        Do("wait 5");
+        Do("wait 40");
         Assert.True(row.Count(t => t != null) > 11);
         Assert.DoesNotContain(row, t => t != null && t.activeSelf);
+        // Past 1000 trees the list is refreshed, and the trees switched off stay in it.
+        player.transform.position = new Vector3(5000, 0, 0);
+        Do("wait 40");
+        GameObject[] ahead = row.Where(t => t != null && Mathf.Abs(t.transform.position.x - 5000) < 100).ToArray();
+        Assert.NotEmpty(ahead);
+        Assert.All(ahead, t => Assert.True(t.activeSelf));
     }
 
     [Fact]
