@@ -13,7 +13,7 @@ public class trainbot : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
   
-        transform.Translate(transform.forward * speed * Time.deltaTime);
+        transform.Translate(Vector3.forward * speed * Time.deltaTime);
       // Height is pinned to the starting y, so the bot moves only horizontally.
       transform.position = new Vector3(transform.position.x, y, transform.position.z);
     }

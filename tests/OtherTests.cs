@@ -324,16 +324,21 @@ public class OtherTests : GameTest
     {
         PlayerPrefs.SetInt("Line", 0);
         Host.Load("Game");
-        trainbot train = null;
+        trainbot train = null, turned = null;
         Host.Build(() =>
         {
             train = Make("BotTrain", 0, 5, 300).AddComponent<trainbot>();
             train.speed = 10;
+            turned = Make("TurnedBotTrain", 0, 5, 300).AddComponent<trainbot>();
+            turned.speed = 10;
+            turned.transform.eulerAngles = new Vector3(0, 90, 0);
         });
         GameObject person = (GameObject)Object.Instantiate(Resources.Load("peoples"), new Vector3(6, 0, 140), Quaternion.identity);
         Do("wait 50");
         Assert.Equal(310, train.transform.position.z, 1);
         Assert.Equal(5, train.transform.position.y);
+        Assert.Equal(10, turned.transform.position.x, 1);
+        Assert.Equal(300, turned.transform.position.z, 1);
         Assert.Equal(new Vector3(6, 0, 140), person.transform.position);
         Assert.Equal(0, person.GetComponent<Animator>().GetInteger("switch"));
     }
