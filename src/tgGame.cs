@@ -331,7 +331,7 @@ public class tgGame : MonoBehaviour {
         // Скорость игры ставшится на 1 - нормальная скорость
         Time.timeScale = 1;
         // Возвращаемся к выбору линии.
-        btnLevelsOnOff(false);
+        popupLevels.SetActive(false);
         btnLocationsOnOff(true);
     }
 

@@ -89,6 +89,13 @@ public class MenuTests : GameTest
         Do("tap OptionsOpen");
         Assert.False(game.popupMainMenu.activeSelf);
         Do("tap OptionsBack");
+        Do("tap Levels");
+        Do("tap LevelsBack");
+        Assert.False(game.popupLevels.activeSelf);
+        Assert.False(game.popupMainMenu.activeSelf);
+        Assert.True(game.popupLocation.activeSelf);
+        Do("tap LocationBack");
+        Do("tap ShopBack");
         Do("tap Start");
         Assert.True(game.popupShop.activeSelf);
         Assert.False(game.popupMainMenu.activeSelf);
