@@ -38,7 +38,12 @@ public class UI : MonoBehaviour {
 						Ray ray = GUICam.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, -100));
 						Physics.Raycast(ray, out hit);
 						if (hit.collider != null )
+						{
+							x=hit.point.x;
+							y=hit.point.y;
+							button=hit.collider.name;
 							if(Click==0)Click=1;
+						}
 					}
 					else
 						if(Click==1)
