@@ -43,7 +43,7 @@ public class Optimizer : MonoBehaviour {
 			if (x >= g.Length) {
 				x = 0;
 			}
-			if(g[x] != null){
+			if(g.Length > 0 && g[x] != null){
 				vdist = trg[x].position - tr.position;
 				if(g[x].activeSelf){
 					if(vdist.sqrMagnitude >= sqrDist){
