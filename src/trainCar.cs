@@ -213,7 +213,7 @@ public class trainCar : MonoBehaviour
                 transform.position = trainScr.path[i].position;
            
                 wantedangle = transform.eulerAngles.y;
-                transform.LookAt(trainScr.path[i]);
+                transform.LookAt(trainScr.path[i + 1]);
                 TrainObj.transform.position = transform.position;
                 TrainObj.transform.LookAt(bonustranform.transform);
                 // The follower car is placed two points back, and its index is set to match that
