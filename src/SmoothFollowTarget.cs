@@ -7,8 +7,8 @@ public class SmoothFollowTarget: MonoBehaviour
    
    void Update()
    {
-       // height multiplies the target's y instead of adding to it. There is no smoothing.
-       Vector3 targetPos = new Vector3(target.position.x,target.position.y * height,target.position.z);
+       // height is added to the target's y. There is no smoothing.
+       Vector3 targetPos = new Vector3(target.position.x,target.position.y + height,target.position.z);
        transform.position =targetPos;
    }
 }
