@@ -126,6 +126,7 @@ public class TrainSelect : MonoBehaviour
 			if (trainmass[i] == 1) {
 				if (i==Global.TrainSelect) {
 						for (int j= 0; j < sliders.Length; j++) {
+							sliders[j].interactable = true;
 						}
 					Buy.SetActive(false);
 					Play.SetActive(true);
