@@ -296,6 +296,7 @@ public class TrainSelect : MonoBehaviour
             co += Mathf.Round(Mathf.Pow(Mathf.Pow(j, 1f / 4f), j / (3f / 2f)) * 100);
 
             cost[i] = co;
+            money[i].text = co.ToString();
 
             if (sliders[i].value < sliders[i].maxValue)
             {
@@ -307,7 +308,6 @@ public class TrainSelect : MonoBehaviour
                 buybutton[i].SetActive(false);
                 money[i].text = string.Empty;
             }
-            money[i].text = co.ToString();
         }
     }
 }
