@@ -216,8 +216,8 @@ public class Control : MonoBehaviour
 		} else {
 			control.scoreTextadd.text = "+" + sc.ToString();
 		}
-		control.scoreTextadd.color = new Color(1f,1f,1f,1f);
-		control.scoreTextpenalty.color = new Color(1f,1f,1f,1f);
+		control.scoreTextadd.color = Color.white;
+		control.scoreTextpenalty.color = Color.white;
 		timeradd = 3f;
 		
 		if(score < 0)

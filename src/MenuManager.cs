@@ -36,11 +36,11 @@ public class MenuManager : MonoBehaviour {
 		// menu is switched here.
 		if (PlayerPrefs.HasKey ("levels")) {
 			if (PlayerPrefs.GetInt ("levels", 0) == 1) {
-				SelectMenu (2);
+				SelectMenu (levelsSelector);
 				UpdateStars (lvlButtons.Length);
 				PlayerPrefs.SetInt ("levels", 0);
 			} else {
-				SelectMenu (0);
+				SelectMenu (mainMenuSelector);
 			}
 		}
     }

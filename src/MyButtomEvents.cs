@@ -11,7 +11,7 @@ public class MyButtomEvents : MonoBehaviour {
 
 	void Start () 
 	{
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		scoreadd=PlayerPrefs.GetInt ("Score",0);
 		Score.GetComponent<TextMesh> ().text = scoreadd.ToString ();
 		lC = Object.FindObjectOfType<LevelContainer> ();

@@ -59,7 +59,7 @@ public class ShopPanel : MonoBehaviour {
         }
         else
         {
-            btnBuy.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+            btnBuy.GetComponent<Image>().color = Color.white;
         }
         indicator.transform.localScale = new Vector3(ind / 100f, 1, 1);
     }

@@ -60,7 +60,7 @@ public class Train : MonoBehaviour
 		{
 			for(int i=0;i<path4train.Length-1;i++)
 			{
-				path4train[i].gameObject.AddComponent<BoxCollider>().size=new Vector3(1,1,1); 
+				path4train[i].gameObject.AddComponent<BoxCollider>().size=Vector3.one; 
 				path[i]=path4train[i+1].transform;
 			}
 		}
