@@ -38,18 +38,18 @@ public class CameraGUI : MonoBehaviour {
 	// show stats in the corner
 	void OnGUI () {
 		// next scene button to go to scene stored in nextScene var
-		if (GUI.Button (new Rect(Screen.width/2/2/2/2/2/2/2,5,125,20), "Next Scene")) Application.LoadLevel(nextScene);
+		if (GUI.Button (new Rect(Screen.width/128,5,125,20), "Next Scene")) Application.LoadLevel(nextScene);
 
 		// The x offset is integer Screen.width / 128, so 15 px at 1920 wide. These buttons only
 		// show text.
 		if (stats) {
-			if (GUI.Button (new Rect(Screen.width/2/2/2/2/2/2/2,35,200,20), "# if nodes = " + x + string.Empty)) {
+			if (GUI.Button (new Rect(Screen.width/128,35,200,20), "# if nodes = " + x)) {
 			}
 
-			if (GUI.Button (new Rect(Screen.width/2/2/2/2/2/2/2,65,200,20), "# if AI = " + y + string.Empty)) {
+			if (GUI.Button (new Rect(Screen.width/128,65,200,20), "# if AI = " + y)) {
 			}
 		
-			if (GUI.Button (new Rect(Screen.width/2/2/2/2/2/2/2,95,200,20), "Left click to spawn more AI")) {
+			if (GUI.Button (new Rect(Screen.width/128,95,200,20), "Left click to spawn more AI")) {
 			}
 		}
 	}

@@ -22,8 +22,8 @@ public class CharHit : MonoBehaviour {
         {
             Control.score += 10;
             GameObject gameObjectResp = (GameObject)Instantiate(Resources.Load("Respavn", typeof(GameObject)));
-            gameObjectResp.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-            gameObjectResp.transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z);
+            gameObjectResp.transform.position = transform.position;
+            gameObjectResp.transform.eulerAngles = transform.eulerAngles;
 
             res = gameObjectResp.GetComponent<Respavn>();
             res.reP = reP;

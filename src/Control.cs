@@ -157,7 +157,6 @@ public class Control : MonoBehaviour
         snd= GetComponent<AudioSource>();
 
         spawn = GameObject.FindGameObjectsWithTag("spawn");
-        snd = GetComponent<AudioSource>();
     }
 	
 	
@@ -235,7 +234,6 @@ public class Control : MonoBehaviour
 		
         PlayerPrefs.SetInt("Score", score);
         control.scoreText.text = score.ToString();
-		string level = Application.loadedLevelName;
 		
     }
     public void PauseCall()
@@ -273,14 +271,13 @@ public class Control : MonoBehaviour
         if (timeradd > 0)
         {
             timeradd -= Time.deltaTime;
-            control.scoreTextadd.color = new Color(1f, 1f, 1f, timeradd * 1f);
-            control.scoreTextpenalty.color = new Color(1f, 1f, 1f, timeradd * 1f);
+            control.scoreTextadd.color = new Color(1f, 1f, 1f, timeradd);
+            control.scoreTextpenalty.color = new Color(1f, 1f, 1f, timeradd);
         } else {
             control.scoreTextpenalty.text = null;
         }
 		
 		UI.ButtonPick(GUICam, 0);
-		bool ADSBool = false;
         if (!Pause)
 		{
 			if( UI.button == "open_door" && UI.butt == 1)

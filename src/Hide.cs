@@ -5,7 +5,7 @@ public class Hide : MonoBehaviour {
 	private float distanceMin;
 
 	void Start () {
-		player=  GameObject.Find ("PLAYER") as GameObject;
+		player=  GameObject.Find ("PLAYER");
 		distanceMin=100;
 	}
 	

@@ -13,7 +13,7 @@ public class Hide1 : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		distanceMin=150;
-		target=  GameObject.Find ("PLAYER") as GameObject;
+		target=  GameObject.Find ("PLAYER");
 
 	}
 	

@@ -24,7 +24,7 @@ public class InitScript : MonoBehaviour {
         line = PlayerPrefs.GetInt ("Line");
 		train = PlayerPrefs.GetInt ("Train");
 
-        GameObject l = (GameObject)Instantiate (Lines [line]);
+        Instantiate (Lines [line]);
 
 		for (int i = 0; i < TrainCarts.Length; i++) {
 			foreach (GameObject trainpart in TrainCarts[i].TrainCartType) {
@@ -49,8 +49,8 @@ public class InitScript : MonoBehaviour {
 
 
         if (SpawnPoint != null) {
-			Train.transform.position = SpawnPoint.transform.position + new Vector3(0f,0f,0f);  
-            FirstCar.transform.position = SpawnPoint.transform.position + new Vector3(0f, 0f, 0f);
+			Train.transform.position = SpawnPoint.transform.position;  
+            FirstCar.transform.position = SpawnPoint.transform.position;
             if (line == 0)
             {
                 Train.transform.LookAt(GameObject.Find("WayPoint" + (LinesLevelsStarts[line, level - 1] + 1)).transform.position);

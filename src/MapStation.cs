@@ -104,14 +104,11 @@ public class MapStation : MonoBehaviour
 		vPosTemp=trPlayer.position;
 
 		stations=new Station[LineStations[LineNumber].Length];
-		Transform tr=null;
 		GameObject go=null;
-		Vector3 v = Vector3.zero;
-		Quaternion q = Quaternion.identity;
 
 		// Icons spawn at the origin under this object; Update positions them every frame.
 		for(int i=0;i<LineStations[LineNumber].Length;i++){
-			go = Instantiate(prefPointStation, v, q) as GameObject;
+			go = Instantiate(prefPointStation, Vector3.zero, Quaternion.identity) as GameObject;
 			go.transform.parent=this.transform;
 
 			go.GetComponent<IconStation>().SetName(LineStations[LineNumber][i]);
@@ -138,7 +135,7 @@ public class MapStation : MonoBehaviour
 				// Only stations within radius of the train position MyTrain.i are placed; the rest
 				// are parked off the strip.
 				if((station.km>=MyTrain.i && station.km-MyTrain.i<radius) || (station.km<=MyTrain.i && MyTrain.i-station.km<radius)){
-					float perelS = MyTrain.i/station.km;
+					float perelS;
 
 					if(station.km>MyTrain.i){
 						// Y is the signed fraction of radius, positive ahead and negative behind.

@@ -45,9 +45,9 @@ public class MenuManager : MonoBehaviour {
 		}
     }
 	void SelectMenu(int i){
-		LevelMenu.gameObject.SetActive (i == levelsSelector ? true : false);
-		LocationsMenu.gameObject.SetActive (i == locationsSelector ? true : false);
-		MainMenu.gameObject.SetActive (i == mainMenuSelector ? true : false);
+		LevelMenu.gameObject.SetActive (i == levelsSelector);
+		LocationsMenu.gameObject.SetActive (i == locationsSelector);
+		MainMenu.gameObject.SetActive (i == mainMenuSelector);
 	}
 
 

@@ -23,8 +23,8 @@ public class Respavn : MonoBehaviour
 		if(distance>distanceMin)
 		{
 			GameObject person1=(GameObject)GameObject.Instantiate(Resources.Load(objname, typeof(GameObject)));
-			person1.transform.position=new Vector3(reP.x,reP.y,reP.z);
-			person1.transform.eulerAngles=new Vector3(reR.x,reR.y,reR.z);
+			person1.transform.position=reP;
+			person1.transform.eulerAngles=reR;
 			person1.name = objname;
 			person1.GetComponent<AI>().exitObj=tempExitObj.gameObject;
 			Destroy(this.gameObject);

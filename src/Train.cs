@@ -52,7 +52,6 @@ public class Train : MonoBehaviour
 	{
 		speedmax = 300;
 		snd=GetComponent<AudioSource>();
-		MyComparer comp = new MyComparer ();
 		path4train = GameObject.Find("WayPointsGroup").GetComponentsInChildren<Transform>();
 		path=new Transform[path4train.Length-1];
 		

@@ -9,14 +9,14 @@ public class Updater : MonoBehaviour
 
 	void Start () 
 	{
-		station=GameObject.FindGameObjectsWithTag("Station");;
+		station=GameObject.FindGameObjectsWithTag("Station");
 	}
 	
 
 	void Update () 
 	{
 		if (respawn.update==true) {
-			station=GameObject.FindGameObjectsWithTag("Station");;
+			station=GameObject.FindGameObjectsWithTag("Station");
 			respawn.update=false;
 		}
 	}

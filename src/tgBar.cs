@@ -34,7 +34,7 @@ public class tgBar : MonoBehaviour {
         }
 
         // Достать FillUmount у изображения, которое равно текущему, деленому на максимум. Для показа картинки
-        img.fillAmount = (float)current / (float)max;
+        img.fillAmount = (float)current / max;
     }
 
     // Задать значение

@@ -132,7 +132,7 @@ public class trainCar : MonoBehaviour
                         }
                         // transform.forward is still the heading from before the LookAt calls
                         // below.
-                        transform.position = path[indexpath].position - (transform.forward * (float)indexer*4);
+                        transform.position = path[indexpath].position - (transform.forward * indexer*4);
                         break;
 
                         case 2://episode 3
@@ -141,7 +141,7 @@ public class trainCar : MonoBehaviour
                         {
                             indexpath += path.Length;
                         }
-                        transform.position = path[indexpath].position - (transform.forward * (float)indexer*4);
+                        transform.position = path[indexpath].position - (transform.forward * indexer*4);
                         break;
                     }
 
@@ -170,7 +170,7 @@ public class trainCar : MonoBehaviour
                 }
                 // Here the offset goes forward, 6 units per indexer, which is the opposite sign of
                 // the bonus case.
-                transform.position = path[indexpath].position + (transform.forward*(float)indexer*6);
+                transform.position = path[indexpath].position + (transform.forward*indexer*6);
                 break;
                 
                 //episode 3

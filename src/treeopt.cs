@@ -18,7 +18,7 @@ public class treeopt : MonoBehaviour {
         {
              // Range(1, 10) yields 1..9. Values 4..9 remove the tree, so about two-thirds of the
              // trees are removed.
-             int rand = Random.Range(1, 10); ;
+             int rand = Random.Range(1, 10);
             if (rand >= 4)
             {
                 Destroy(gos[i]);
