@@ -62,7 +62,7 @@ public class AI : MonoBehaviour
             {
                 // The exit is chosen once, when the agent switches on, and is kept until it is
                 // disabled.
-                exitObj = Control.control.closedbot(exitObjmass, this.gameObject);
+                exitObj = Control.control.Closest(exitObjmass, this.gameObject);
                 agent.enabled = true;
                 animator.enabled = true;
               

@@ -605,22 +605,22 @@ public class Control : MonoBehaviour
 	
 	
 	
-	public GameObject closedbot(GameObject[] obj, GameObject ob)
+	public GameObject Closest(GameObject[] targets, GameObject origin)
 	{
 		var minDist = 10000f;
 
-        if (obj.Length > 0)
+        if (targets.Length > 0)
         {
-            GameObject closest = obj[UnityEngine.Random.Range(0, obj.Length)];
+            GameObject closest = targets[UnityEngine.Random.Range(0, targets.Length)];
 
-            for (int i = 0; i < obj.Length; i++)
+            for (int i = 0; i < targets.Length; i++)
             {
-                var curDist = (ob.transform.position - obj[i].transform.position).sqrMagnitude;
+                var curDist = (origin.transform.position - targets[i].transform.position).sqrMagnitude;
                 
                 if (curDist < minDist)
                 {
-                    minDist = (ob.transform.position - obj[i].transform.position).sqrMagnitude;
-                    closest = obj[i];
+                    minDist = curDist;
+                    closest = targets[i];
                 }
             }
 
