@@ -12,7 +12,7 @@ public class ControlAddon : MonoBehaviour
     private trainCar trainCar;
     private static ControlAddon cA;
 
-    private bool timerSart;
+    private bool timerStart;
     private Int32 timerDelay;
     public float warnSpeedTime;
     public Int32 signWarn;
@@ -41,7 +41,7 @@ public class ControlAddon : MonoBehaviour
     }
 
     void Update () {
-        if (timerSart)
+        if (timerStart)
         {
             timerDelay++;
             if (timerDelay == 65)
@@ -102,7 +102,7 @@ public class ControlAddon : MonoBehaviour
     public void Lose(String type)
     {
         myUpdate = false;
-        timerSart = true;
+        timerStart = true;
 
         if (type == "Engine") { engineFailed.enabled = true; }
         if (type == "Station") { stationFailed.enabled = true; }

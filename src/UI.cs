@@ -25,12 +25,12 @@ public class UI : MonoBehaviour {
 
 
 	/// <summary>
-	/// u0 0 runs press and release tracking; u0 1 only refreshes the hit point x, y under the
+	/// mode 0 runs press and release tracking; mode 1 only refreshes the hit point x, y under the
 	/// mouse.
 	/// </summary>
-	public static void ButtonPick(Camera GUICam,int u0) {
+	public static void ButtonPick(Camera GUICam,int mode) {
 		if(TouchPad){
-			if(u0==0){
+			if(mode==0){
 				foreach(Touch touch in Input.touches)
 				{
 					if (touch.phase!=TouchPhase.Ended && touch.phase!=TouchPhase.Canceled){
@@ -62,7 +62,7 @@ public class UI : MonoBehaviour {
 			}
 		}
 		else{
-			if(u0==0){
+			if(mode==0){
 				if (Input.GetMouseButton(0))
 				{
 					RaycastHit hit;

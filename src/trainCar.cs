@@ -35,7 +35,7 @@ public class trainCar : MonoBehaviour
     public bool FrontOrBack;
     public bool FrontOrBackC;
     public GameObject selectpath;
-    SemaforManager semofManager;
+    SemaforManager semaforManager;
     ControlAddon contrAddon;
 
     public float wantedangle;
@@ -192,7 +192,7 @@ public class trainCar : MonoBehaviour
                 transform.position = path[i].position + new Vector3(-25, 0,0)*3;
             }
 
-            semofManager = FindObjectOfType<SemaforManager>();
+            semaforManager = FindObjectOfType<SemaforManager>();
             contrAddon = FindObjectOfType<ControlAddon>();
             speedLerpN = -2.5f;
             transform.LookAt(trainScr.path[1]);
@@ -361,7 +361,7 @@ public class trainCar : MonoBehaviour
             if (other.name == "SemaforPref")
             {
                 // Every entry into a signal that is not green costs sempenalty (100) points.
-                if (!semofManager.isGreen)
+                if (!semaforManager.isGreen)
                 {
                     Control.AddScore(-1 * sempenalty);
                     Control.control.scoreTextpenalty.text = "semafor  penalty";
